@@ -14,7 +14,7 @@ public class DisplayCurrentKmH : MonoBehaviour {
 	void Start(){
 		drivetrain = CarObject.GetComponent<Drivetrain>();
 		if(MphOrKmh == Unit.Kmh){
-			factor = 4.600f;
+			factor = 3.600f;
 		}else{
 			factor = 2.237f;
 		}
