@@ -29,6 +29,15 @@ public static class Player {
 	public static bool Run(string line) {
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		string name = string.Join(" ", words.Skip(1));
+		try {
+			Command(words, name);
+		} catch (Exception e) when (e is NullReferenceException || e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) {
+			Engine.Log("cannot do: " + line);
+		}
+		return !Engine.QuitRequested && words.FirstOrDefault() != "quit";
+	}
+
+	static void Command(string[] words, string name) {
 		switch (words.FirstOrDefault()) {
 			case null: break;
 			case "tap": Tap(Find(name)); break;
@@ -54,10 +63,9 @@ public static class Player {
 			case "prefs":
 				foreach (var pref in Engine.Prefs) Engine.Log(pref.Key + " " + Convert.ToString(pref.Value, CultureInfo.InvariantCulture));
 				break;
-			case "quit": return false;
-			default: Engine.Log("unknown command: " + line); break;
+			case "quit": break;
+			default: Engine.Log("unknown command: " + string.Join(" ", words)); break;
 		}
-		return !Engine.QuitRequested;
 	}
 
 	/// <summary>The scene's object of that name, active or not.</summary>
