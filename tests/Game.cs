@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -5,12 +6,17 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test runs the game through the player, from empty preferences, and reads its log.
-public abstract class Game {
+public abstract class Game : IDisposable {
 	protected readonly List<string> Log = new List<string>();
 
 	protected Game() {
 		PlayerPrefs.DeleteAll();
 		Engine.Output = Log.Add;
+	}
+
+	// No script may throw on the way.
+	public void Dispose() {
+		Assert.DoesNotContain(Log, line => line.StartsWith("Exception:"));
 	}
 
 	protected static void Start(string scene, params string[] commands) {

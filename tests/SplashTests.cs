@@ -19,4 +19,13 @@ public class SplashTests : Game {
 		Assert.Equal("MainMenu", Scene);
 		Assert.Contains(Log, l => l.StartsWith("[loading] Tip:"));
 	}
+
+	[Fact]
+	public void WalkFromTheSplashToAFinishedTrack() {
+		Start("Splash", "wait 12", "tap QuickNo.texture", "tap StartButton.texture", "tap IterateUp.texture",
+			"tap IterateDown.texture", "tap StartLevel.texture", "tap Continue.texture", "wait 5", "enter FinishZone", "wait 3");
+		Assert.Equal("TrackID_1", Scene);
+		Assert.True(Shown("successMenu.Base") && Shown("successMenu.BasicStarActive3"));
+		Assert.Equal(3, PlayerPrefs.GetInt("TrackID_1_hasBasicState"));
+	}
 }
