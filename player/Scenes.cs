@@ -177,7 +177,7 @@ public static class Scenes {
 	}
 
 	static bool Serializable(Type type) {
-		return type.IsClass && type.IsSerializable && !type.IsArray && type != typeof(string);
+		return type.IsClass && type.IsDefined(typeof(SerializableAttribute), false);
 	}
 
 	static object Make(Type type, string name, Transform parent, bool references) {

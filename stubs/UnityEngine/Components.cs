@@ -24,21 +24,15 @@ namespace UnityEngine {
 		public Color color = new Color(1, 1, 1, 1);
 	}
 
-	public class GUIElement : Behaviour {
-		// A point hits the element when it lies in its pixel rectangle.
-		public bool HitTest(Vector3 screenPosition) {
-			return GetScreenRect().Contains(screenPosition);
-		}
-
-		public virtual Rect GetScreenRect() { return new Rect(); }
-	}
+	public class GUIElement : Behaviour { }
 
 	public sealed class GUITexture : GUIElement {
 		public Texture texture;
 		public Rect pixelInset;
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 
-		public override Rect GetScreenRect() { return pixelInset; }
+		// A point hits the texture when it lies in its pixel rectangle.
+		public bool HitTest(Vector3 screenPosition) { return pixelInset.Contains(screenPosition); }
 	}
 
 	public sealed class GUIText : GUIElement {
