@@ -5,16 +5,26 @@
  */
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
 public static class Player {
 
+	// The PlayerPrefs kept from one run to the next, one "key int|float value" a line, as on a device.
+	const string PrefsFile = "PlayerPrefs.txt";
+
 	public static void Main(string[] args) {
+		if (File.Exists(PrefsFile)) {
+			foreach (string[] p in File.ReadAllLines(PrefsFile).Select(l => l.Split(' '))) {
+				Engine.Prefs[p[0]] = p[1] == "int" ? (object)int.Parse(p[2], CultureInfo.InvariantCulture) : float.Parse(p[2], CultureInfo.InvariantCulture);
+			}
+		}
 		Begin(args.Contains("--hd"), args.FirstOrDefault(a => a != "--hd") ?? "Splash");
 		string line;
 		while ((line = Console.ReadLine()) != null && Run(line)) { }
+		File.WriteAllLines(PrefsFile, Engine.Prefs.Select(p => p.Key + (p.Value is int ? " int " : " float ") + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
 	}
 
 	/// <summary>Starts a run on a 1024x768 screen (2048x1536 with hd) at the named scene.</summary>

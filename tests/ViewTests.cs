@@ -80,6 +80,7 @@ public class ViewTests : Game {
 		};
 		start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Player.dll"));
 		start.ArgumentList.Add("--hd");
+		File.Delete(Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt"));
 		using Process player = Process.Start(start);
 		player.StandardInput.Write("wait 0.5\nshow\nwait 12\ntap QuickNo.texture\nwait 0.1\nshow\n"
 			+ "tap StartButton.texture\ntap StartLevel.texture\ntap Continue.texture\nwait 0.1\nshow\n");
