@@ -17,6 +17,7 @@ public class CheckpointZone : MonoBehaviour {
 	}
 	
 	void OnTriggerExit(Collider collInfo){
+		if(passed) return;
 		levelController.checkpointCount++;
 		passed = true;
 	}

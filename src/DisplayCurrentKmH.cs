@@ -27,7 +27,7 @@ public class DisplayCurrentKmH : MonoBehaviour {
 		Color startColor = new Color(1.0f, 1.0f, 1.0f, 0.8f);
 		Color highColor = new Color(1.0f,0.0f, 0.245f, 0.8f);
 		float range = drivetrain.maxRPM - drivetrain.minRPM;
-		float revFraction = (drivetrain.rpm - range) / (drivetrain.maxRPM - range);
+		float revFraction = (drivetrain.rpm - drivetrain.minRPM) / range;
 		guiText.material.color = Color.Lerp(startColor,highColor,revFraction);
 	}
 }

@@ -56,7 +56,7 @@ public class GuiFixedPos : MonoBehaviour {
 		}
 		
 		if(isRootAt == rootAt.topCenter){
-			guiTexture.pixelInset = new Rect (textureHalfPixelWidth-texturePixelWidth+screenHalfWidth+widthOffset, textureHalfPixelHight-texturePixelHight+screenHeight+hightOffset, guiTexture.pixelInset.width, guiTexture.pixelInset.height);
+			guiTexture.pixelInset = new Rect (textureHalfPixelWidth-texturePixelWidth+screenHalfWidth+widthOffset, textureHalfPixelHight-texturePixelHight+screenHeight-hightOffset, guiTexture.pixelInset.width, guiTexture.pixelInset.height);
 		}
 		
 		if(isRootAt == rootAt.bottomCenter){
@@ -68,7 +68,7 @@ public class GuiFixedPos : MonoBehaviour {
 		}
 		
 		if(isRootAt == rootAt.rightCenter){
-			guiTexture.pixelInset = new Rect (textureHalfPixelWidth-texturePixelWidth+screenWidth+widthOffset, textureHalfPixelHight-texturePixelHight+screenHalfHeight+hightOffset, guiTexture.pixelInset.width, guiTexture.pixelInset.height);
+			guiTexture.pixelInset = new Rect (textureHalfPixelWidth-texturePixelWidth+screenWidth-widthOffset, textureHalfPixelHight-texturePixelHight+screenHalfHeight+hightOffset, guiTexture.pixelInset.width, guiTexture.pixelInset.height);
 		}
 		
 		//Only dynamic for exit button

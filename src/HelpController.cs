@@ -185,6 +185,9 @@ public class HelpController : MonoBehaviour {
 		if(count == -1){
 			BaseHelp[3].enabled = true;
 		}
+		else{
+			BaseHelp[3].enabled = false;
+		}
 		
 		if(count == 0){
 			BaseHelp[0].enabled = true;
@@ -213,6 +216,7 @@ public class HelpController : MonoBehaviour {
 			StartCoroutine(CycleHudHelp(true,false));			
 		}
 		else{
+			StopAllCoroutines();
 			HudHelp[1].enabled = false;
 			HudHelp[2].enabled = false;
 		}

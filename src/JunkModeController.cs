@@ -11,6 +11,7 @@ public class JunkModeController : MonoBehaviour {
 		levelController =GetComponent<LevelController>();
 		if(PlayerPrefs.GetInt("StartAsJunkmode") != 1){
 			Destroy(this);
+			return;
 		}
 		
 		ags = PlayerCar.GetComponent<AeroGuardianceSystem>();

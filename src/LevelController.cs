@@ -644,7 +644,7 @@ public class LevelController : MonoBehaviour
 				}
 				else{
 					HideSuccessDialog(false);
-					StartCoroutine(RankStarAnim());
+					if(saveStatistic == false) StartCoroutine(RankStarAnim()); //only on the first frame of the dialog
 					
 					//Player has success, allowed to safe time
 					saveStatistic = true;

@@ -179,14 +179,14 @@ public class SelectMenuController : MonoBehaviour {
 				if (touch.phase == TouchPhase.Began) {
 					if (IterateUp != null && IterateUp.texture != null
 						&& IterateUp.texture.HitTest(touch.position)) {	// tapped button?
-						activeLevel = (activeLevel + finCount) % LevelProps.Stats.Length;
+						activeLevel = (activeLevel + 1) % LevelProps.Stats.Length;
 						RefreshInfo();
 					}
 				}
 				if (touch.phase == TouchPhase.Began) {
 					if (IterateDown != null && IterateDown.texture != null
 						&& IterateDown.texture.HitTest(touch.position)) {	// tapped button?
-						activeLevel = (activeLevel - finCount) % LevelProps.Stats.Length;
+						activeLevel = (activeLevel - 1) % LevelProps.Stats.Length;
 						if (activeLevel < 0) activeLevel += LevelProps.Stats.Length;
 						RefreshInfo();
 					}
@@ -521,19 +521,19 @@ public class SelectMenuController : MonoBehaviour {
 		if (StartJunkmode.texture.enabled) {
 			Debug.Log("Continue conditions swaping to junkmode.");
 			propertyOut.OutConditionCaption.text = "Junk Conditions";
-			if (LevelProps.Stats[activeLevel].TimeBasicBronze > 0) {
+			if (LevelProps.Stats[activeLevel].TimeJunkBronze > 0) {
 				TimeSpan timeSpan = TimeSpan.FromSeconds(LevelProps.Stats[activeLevel].TimeJunkBronze);
 				propertyOut.OutTimeBronze.text = string.Format("{0:00}:{1:00}:{2:000}", timeSpan.Minutes, timeSpan.Seconds, timeSpan.Milliseconds);
 			} else {
 				propertyOut.OutTimeBronze.text = "no time!";
 			}
-			if (LevelProps.Stats[activeLevel].TimeBasicSilver > 0) {
+			if (LevelProps.Stats[activeLevel].TimeJunkSilver > 0) {
 				TimeSpan timeSpan = TimeSpan.FromSeconds(LevelProps.Stats[activeLevel].TimeJunkSilver);
 				propertyOut.OutTimeSilver.text = string.Format("{0:00}:{1:00}:{2:000}", timeSpan.Minutes, timeSpan.Seconds, timeSpan.Milliseconds);
 			} else {
 				propertyOut.OutTimeSilver.text = "no time!";
 			}
-			if (LevelProps.Stats[activeLevel].TimeBasicGold > 0) {
+			if (LevelProps.Stats[activeLevel].TimeJunkGold > 0) {
 				TimeSpan timeSpan = TimeSpan.FromSeconds(LevelProps.Stats[activeLevel].TimeJunkGold);
 				propertyOut.OutTimeGold.text = string.Format("{0:00}:{1:00}:{2:000}", timeSpan.Minutes, timeSpan.Seconds, timeSpan.Milliseconds);
 			} else {
@@ -544,19 +544,19 @@ public class SelectMenuController : MonoBehaviour {
 		if (StartInversemode.texture.enabled) {
 			Debug.Log("Continue conditions swaping to overrun mode.");
 			propertyOut.OutConditionCaption.text = "Overrun Conditions";
-			if (LevelProps.Stats[activeLevel].TimeBasicBronze > 0) {
+			if (LevelProps.Stats[activeLevel].TimeOverrunBronze > 0) {
 				TimeSpan timeSpan = TimeSpan.FromSeconds(LevelProps.Stats[activeLevel].TimeOverrunBronze);
 				propertyOut.OutTimeBronze.text = string.Format("{0:00}:{1:00}:{2:000}", timeSpan.Minutes, timeSpan.Seconds, timeSpan.Milliseconds);
 			} else {
 				propertyOut.OutTimeBronze.text = "no time!";
 			}
-			if (LevelProps.Stats[activeLevel].TimeBasicSilver > 0) {
+			if (LevelProps.Stats[activeLevel].TimeOverrunSilver > 0) {
 				TimeSpan timeSpan = TimeSpan.FromSeconds(LevelProps.Stats[activeLevel].TimeOverrunSilver);
 				propertyOut.OutTimeSilver.text = string.Format("{0:00}:{1:00}:{2:000}", timeSpan.Minutes, timeSpan.Seconds, timeSpan.Milliseconds);
 			} else {
 				propertyOut.OutTimeSilver.text = "no time!";
 			}
-			if (LevelProps.Stats[activeLevel].TimeBasicGold > 0) {
+			if (LevelProps.Stats[activeLevel].TimeOverrunGold > 0) {
 				TimeSpan timeSpan = TimeSpan.FromSeconds(LevelProps.Stats[activeLevel].TimeOverrunGold);
 				propertyOut.OutTimeGold.text = string.Format("{0:00}:{1:00}:{2:000}", timeSpan.Minutes, timeSpan.Seconds, timeSpan.Milliseconds);
 			} else {

@@ -27,6 +27,7 @@ public class RaceTests : Game {
 		Assert.False(Shown("successMenu.AutorOverlay"));
 		Do("wait 3");
 		Assert.True(Shown("successMenu.AutorOverlay") && Shown("successMenu.AutorBeaten"));
+		Assert.False(Player.Find("successMenu.BasicStarActive1").animation.isPlaying);
 		Assert.Equal(3, PlayerPrefs.GetInt("TrackID_1_hasBasicState"));
 		Assert.Equal(Level.successTime, PlayerPrefs.GetFloat("TrackID_1_playersBestTime"));
 		Assert.Equal(Level.successTime, PlayerPrefs.GetFloat("TrackID_1_playersSuccessTime"));
@@ -98,7 +99,8 @@ public class RaceTests : Game {
 
 	[Fact]
 	public void CircuitCountsLapsByTheCheckpointsInTurn() {
-		StartTrack(5, "wait 4.5", "exit CheckpointFinish", "wait 0.1");
+		StartTrack(5, "wait 4.5", "exit CheckpointFinish", "exit CheckpointFinish", "wait 0.1");
+		Assert.Equal(1, Level.checkpointCount);
 		Assert.Equal("1 2", Text("circuit.LapCountText").text);
 		Do("exit CheckpointB", "wait 0.1", "exit CheckpointFinish", "wait 0.1");
 		Assert.Equal(0, Level.lap);

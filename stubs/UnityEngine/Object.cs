@@ -158,6 +158,8 @@ namespace UnityEngine {
 			return co;
 		}
 
+		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(co => co.owner == this); }
+
 		public static void print(object message) { Debug.Log(message); }
 	}
 
