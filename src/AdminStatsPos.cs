@@ -32,7 +32,7 @@ public class AdminStatsPos : MonoBehaviour {
 		int textureHalfPixelWidth = Mathf.RoundToInt(guiTexture.pixelInset.width/2);
 		int textureHalfPixelHight = Mathf.RoundToInt(guiTexture.pixelInset.height/2);
 				
-		int screenWidth = Screen.height;
+		int screenHeight = Screen.height;
 						
 		transform.localScale = new Vector3(0,0,1);
 		transform.localPosition = new Vector3(0,0,zSortOrder);
@@ -45,7 +45,7 @@ public class AdminStatsPos : MonoBehaviour {
 		time.OverrunSilver.transform.localPosition = new Vector3(0,0,zSortOrder+1);
 		time.OverrunBronze.transform.localPosition = new Vector3(0,0,zSortOrder+1);
 		
-		guiTexture.pixelInset = new Rect(textureHalfPixelWidth - texturePixelWidth + widthOffset, textureHalfPixelHight - texturePixelHight + screenWidth - hightOffset, guiTexture.pixelInset.width, guiTexture.pixelInset.height);
+		guiTexture.pixelInset = new Rect(textureHalfPixelWidth - texturePixelWidth + widthOffset, textureHalfPixelHight - texturePixelHight + screenHeight - hightOffset, guiTexture.pixelInset.width, guiTexture.pixelInset.height);
 		
 		int mainX = Mathf.RoundToInt(guiTexture.pixelInset.x+textureHalfPixelWidth)-10;
 		int mainY = Mathf.RoundToInt(guiTexture.pixelInset.y);

@@ -248,8 +248,8 @@ public class HelpController : MonoBehaviour {
 		}
 	}
 	
-	public IEnumerator CycleHudHelp(bool a, bool b) {
-		if(a){
+	public IEnumerator CycleHudHelp(bool stepThree, bool stepFour) {
+		if(stepThree){
 			HudHelp[1].enabled = true;
 			HudHelp[1].animation.Play("help_alpha_in");
 
@@ -258,7 +258,7 @@ public class HelpController : MonoBehaviour {
 			HudHelp[2].enabled = true;
 			HudHelp[2].animation.Play("help_alpha_in");
 		}
-		else if(b){
+		else if(stepFour){
 			HudHelp[4].enabled = true;
 			HudHelp[4].animation.Play("help_alpha_in");
 		}

@@ -35,14 +35,14 @@ public class JunkModeController : MonoBehaviour {
 	}
 	
 	private void Update(){
-		bool isInAccording = (!ags.wFL.onGroundDown && !ags.wFR.onGroundDown && !ags.wRL.onGroundDown && !ags.wRR.onGroundDown);
+		bool noWheelOnGround = (!ags.wFL.onGroundDown && !ags.wFR.onGroundDown && !ags.wRL.onGroundDown && !ags.wRR.onGroundDown);
 		var hasElapsedStartDelay = Time.time - levelController.timeActivated > levelController.StartDelay;
 		
 		// CHECks for playerDisqualification
 		// If no wheel is on ground check velocity, if small enough, the car is on the roof an the player must flip back manualy
 		// Check if link is broken, if broken disqualifiy anyway, because playercar is removed from scene
 		if(hasElapsedStartDelay){
-			if(isInAccording){
+			if(noWheelOnGround){
 				if(PlayerCar.rigidbody.velocity.magnitude < 1){
 					levelController.FailedByOverturn = true;
 				}
