@@ -44,21 +44,21 @@ public class HudGuiPos : MonoBehaviour {
 		int screenMidW = (Screen.width/2);
 		int screenMidH = (Screen.height/2);
 		
-		int gui_HalfWidth = (int)(guiTexture.texture.width / 2) - (int)(guiTexture.texture.width);
-		int gui_HalfHeight = (int)(guiTexture.texture.height / 2) - (int)(guiTexture.texture.height);
+		int gui_HalfWidth = guiTexture.texture.width / 2 - guiTexture.texture.width;
+		int gui_HalfHeight = guiTexture.texture.height / 2 - guiTexture.texture.height;
 			
 		transform.localPosition = new Vector3(0, 0, this.zSortOrder);
 		if(HD){
-			guiTexture.pixelInset = new Rect(   (int)gui_HalfWidth + screenMidW + position.hdMode.widthAdd,
-												(int)gui_HalfHeight + screenMidH - position.hdMode.heigthSub,
-												(int)guiTexture.texture.width,
-												(int)guiTexture.texture.height
+			guiTexture.pixelInset = new Rect(   gui_HalfWidth + screenMidW + position.hdMode.widthAdd,
+												gui_HalfHeight + screenMidH - position.hdMode.heigthSub,
+												guiTexture.texture.width,
+												guiTexture.texture.height
 											);
 		} else {
-			guiTexture.pixelInset = new Rect(	(int)gui_HalfWidth + screenMidW + position.basicMode.widthAdd,
-												(int)gui_HalfHeight + screenMidH - position.basicMode.heigthSub,
-												(int)guiTexture.texture.width,
-												(int)guiTexture.texture.height
+			guiTexture.pixelInset = new Rect(	gui_HalfWidth + screenMidW + position.basicMode.widthAdd,
+												gui_HalfHeight + screenMidH - position.basicMode.heigthSub,
+												guiTexture.texture.width,
+												guiTexture.texture.height
 											);
 		}
 		

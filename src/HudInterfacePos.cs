@@ -83,8 +83,8 @@ public class HudInterfacePos : MonoBehaviour {
 		
 		int textureWidth = texSize;
 		int textureHeight = texSize;
-		int gui_HalfWidth = (int)texSize/2;
-		int gui_HalfHeight = (int)texSize/2;
+		int gui_HalfWidth = texSize/2;
+		int gui_HalfHeight = texSize/2;
 			
 		int screenWidth = Screen.width;
 		int screenHeight = Screen.height;
@@ -99,140 +99,140 @@ public class HudInterfacePos : MonoBehaviour {
 		if(calcPosFrom == CalcPosFrom.BottomLeft)
 		{
 			if(HD == true && settings_steer_size == 1){
-				guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + position.hdTabMode.width),
-													(int)(gui_heightFix + position.hdTabMode.heigth),
-													(int)texSize,
-													(int)texSize
+				guiTexture.pixelInset = new Rect(	gui_widthFix + position.hdTabMode.width,
+													gui_heightFix + position.hdTabMode.heigth,
+													texSize,
+													texSize
 												);
 			} else if (HD == true && settings_steer_size == 0) {
-				guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + position.hdMode.width),
-													(int)(gui_heightFix + position.hdMode.heigth),
-													(int)texSize,
-													(int)texSize
+				guiTexture.pixelInset = new Rect(	gui_widthFix + position.hdMode.width,
+													gui_heightFix + position.hdMode.heigth,
+													texSize,
+													texSize
 												);
 			} else if (HD == false && settings_steer_size == 1) {
-				guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + position.basicTabMode.width),
-													(int)(gui_heightFix + position.basicTabMode.heigth),
-													(int)texSize,
-													(int)texSize
+				guiTexture.pixelInset = new Rect(	gui_widthFix + position.basicTabMode.width,
+													gui_heightFix + position.basicTabMode.heigth,
+													texSize,
+													texSize
 												);
 			} else {
-				guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + position.basicMode.width),
-													(int)(gui_heightFix + position.basicMode.heigth),
-													(int)texSize,
-													(int)texSize
+				guiTexture.pixelInset = new Rect(	gui_widthFix + position.basicMode.width,
+													gui_heightFix + position.basicMode.heigth,
+													texSize,
+													texSize
 												);
 			}
 		}
 		else if(calcPosFrom == CalcPosFrom.BottomRight)
 		{
 			if(HD == true && settings_steer_size == 1){
-				guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + screenWidth - position.hdTabMode.width),
-													(int)(gui_heightFix + position.hdTabMode.heigth),
-													(int)texSize,
-													(int)texSize
+				guiTexture.pixelInset = new Rect(	gui_widthFix + screenWidth - position.hdTabMode.width,
+													gui_heightFix + position.hdTabMode.heigth,
+													texSize,
+													texSize
 												);
 			} else if (HD == true && settings_steer_size == 0) {
-				guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + screenWidth - position.hdMode.width),
-													(int)(gui_heightFix + position.hdMode.heigth),
-													(int)texSize,
-													(int)texSize
+				guiTexture.pixelInset = new Rect(	gui_widthFix + screenWidth - position.hdMode.width,
+													gui_heightFix + position.hdMode.heigth,
+													texSize,
+													texSize
 												);
 			} else if (HD == false && settings_steer_size == 1) {
-				guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + screenWidth - position.basicTabMode.width),
-													(int)(gui_heightFix + position.basicTabMode.heigth),
-													(int)texSize,
-													(int)texSize
+				guiTexture.pixelInset = new Rect(	gui_widthFix + screenWidth - position.basicTabMode.width,
+													gui_heightFix + position.basicTabMode.heigth,
+													texSize,
+													texSize
 												);
 			} else {
-				guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + screenWidth - position.basicMode.width),
-													(int)(gui_heightFix + position.basicMode.heigth),
-													(int)texSize,
-													(int)texSize
+				guiTexture.pixelInset = new Rect(	gui_widthFix + screenWidth - position.basicMode.width,
+													gui_heightFix + position.basicMode.heigth,
+													texSize,
+													texSize
 												);
 			}
 		}
 		else if(calcPosFrom == CalcPosFrom.TopLeft)
 		{	
 			if(HD == true && settings_steer_size == 1){
-				guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + position.hdTabMode.width),
-													(int)(gui_heightFix + screenHeight - position.hdTabMode.heigth),
-													(int)texSize,
-													(int)texSize
+				guiTexture.pixelInset = new Rect(	gui_widthFix + position.hdTabMode.width,
+													gui_heightFix + screenHeight - position.hdTabMode.heigth,
+													texSize,
+													texSize
 												);
 			} else if (HD == true && settings_steer_size == 0) {
-				guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + position.hdMode.width),
-													(int)(gui_heightFix + screenHeight - position.hdMode.heigth),
-													(int)texSize,
-													(int)texSize
+				guiTexture.pixelInset = new Rect(	gui_widthFix + position.hdMode.width,
+													gui_heightFix + screenHeight - position.hdMode.heigth,
+													texSize,
+													texSize
 												);
 			} else if (HD == false && settings_steer_size == 1) {
-				guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + position.basicTabMode.width),
-													(int)(gui_heightFix + screenHeight - position.basicTabMode.heigth),
-													(int)texSize,
-													(int)texSize
+				guiTexture.pixelInset = new Rect(	gui_widthFix + position.basicTabMode.width,
+													gui_heightFix + screenHeight - position.basicTabMode.heigth,
+													texSize,
+													texSize
 												);
 			} else {
-				guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + position.basicMode.width),
-													(int)(gui_heightFix + screenHeight - position.basicMode.heigth),
-													(int)texSize,
-													(int)texSize
+				guiTexture.pixelInset = new Rect(	gui_widthFix + position.basicMode.width,
+													gui_heightFix + screenHeight - position.basicMode.heigth,
+													texSize,
+													texSize
 												);
 			}
 		}
 		else if(calcPosFrom == CalcPosFrom.TopRight)
 		{
 			if(HD == true && settings_steer_size == 1){
-			guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + screenWidth - position.hdTabMode.width),
-												(int)(gui_heightFix + screenHeight - position.hdTabMode.heigth),
-												(int)texSize,
-												(int)texSize
+			guiTexture.pixelInset = new Rect(	gui_widthFix + screenWidth - position.hdTabMode.width,
+												gui_heightFix + screenHeight - position.hdTabMode.heigth,
+												texSize,
+												texSize
 											);
 			} else if (HD == true && settings_steer_size == 0) {
-				guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + screenWidth - position.hdMode.width),
-													(int)(gui_heightFix + screenHeight - position.hdMode.heigth),
-													(int)texSize,
-													(int)texSize
+				guiTexture.pixelInset = new Rect(	gui_widthFix + screenWidth - position.hdMode.width,
+													gui_heightFix + screenHeight - position.hdMode.heigth,
+													texSize,
+													texSize
 												);
 			} else if (HD == false && settings_steer_size == 1) {
-				guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + screenWidth - position.basicTabMode.width),
-													(int)(gui_heightFix + screenHeight - position.basicTabMode.heigth),
-													(int)texSize,
-													(int)texSize
+				guiTexture.pixelInset = new Rect(	gui_widthFix + screenWidth - position.basicTabMode.width,
+													gui_heightFix + screenHeight - position.basicTabMode.heigth,
+													texSize,
+													texSize
 												);
 			} else {
-				guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + screenWidth - position.basicMode.width),
-													(int)(gui_heightFix + screenHeight - position.basicMode.heigth),
-													(int)texSize,
-													(int)texSize
+				guiTexture.pixelInset = new Rect(	gui_widthFix + screenWidth - position.basicMode.width,
+													gui_heightFix + screenHeight - position.basicMode.heigth,
+													texSize,
+													texSize
 												);
 			}
 		}
 		else if(calcPosFrom == CalcPosFrom.TopCenter)
 		{
 			if(HD == true && settings_steer_size == 1){
-			guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + screenMidWidth + position.hdTabMode.width),
-												(int)(gui_heightFix + screenHeight - position.hdTabMode.heigth),
-												(int)texSize,
-												(int)texSize
+			guiTexture.pixelInset = new Rect(	gui_widthFix + screenMidWidth + position.hdTabMode.width,
+												gui_heightFix + screenHeight - position.hdTabMode.heigth,
+												texSize,
+												texSize
 											);
 			} else if (HD == true && settings_steer_size == 0) {
-				guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + screenMidWidth + position.hdMode.width),
-													(int)(gui_heightFix + screenHeight - position.hdMode.heigth),
-													(int)texSize,
-													(int)texSize
+				guiTexture.pixelInset = new Rect(	gui_widthFix + screenMidWidth + position.hdMode.width,
+													gui_heightFix + screenHeight - position.hdMode.heigth,
+													texSize,
+													texSize
 												);
 			} else if (HD == false && settings_steer_size == 1) {
-				guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + screenMidWidth + position.basicTabMode.width),
-													(int)(gui_heightFix + screenHeight - position.basicTabMode.heigth),
-													(int)texSize,
-													(int)texSize
+				guiTexture.pixelInset = new Rect(	gui_widthFix + screenMidWidth + position.basicTabMode.width,
+													gui_heightFix + screenHeight - position.basicTabMode.heigth,
+													texSize,
+													texSize
 												);
 			} else {
-				guiTexture.pixelInset = new Rect(	(int)(gui_widthFix + screenMidWidth + position.basicMode.width),
-													(int)(gui_heightFix + screenHeight - position.basicMode.heigth),
-													(int)texSize,
-													(int)texSize
+				guiTexture.pixelInset = new Rect(	gui_widthFix + screenMidWidth + position.basicMode.width,
+													gui_heightFix + screenHeight - position.basicMode.heigth,
+													texSize,
+													texSize
 												);
 			}
 		}
@@ -241,39 +241,39 @@ public class HudInterfacePos : MonoBehaviour {
 		{
 			if(HD == true && settings_steer_size == 1){
 				texSize = 392;
-				gui_HalfWidth = (int)-texSize/2;
-				gui_HalfHeight = (int)-texSize/2;
-				guiTexture.pixelInset = new Rect(	(int)(gui_HalfWidth + 234),
-													(int)(gui_HalfHeight + 337),
-													(int)texSize,
-													(int)texSize
+				gui_HalfWidth = -texSize/2;
+				gui_HalfHeight = -texSize/2;
+				guiTexture.pixelInset = new Rect(	gui_HalfWidth + 234,
+													gui_HalfHeight + 337,
+													texSize,
+													texSize
 												);
 			} else if (HD == true && settings_steer_size == 0) {
 				texSize = 342;
-				gui_HalfWidth = (int)-texSize/2;
-				gui_HalfHeight = (int)-texSize/2;
-				guiTexture.pixelInset = new Rect(	(int)(gui_HalfWidth + 234),
-													(int)(gui_HalfHeight + 337),
-													(int)texSize,
-													(int)texSize
+				gui_HalfWidth = -texSize/2;
+				gui_HalfHeight = -texSize/2;
+				guiTexture.pixelInset = new Rect(	gui_HalfWidth + 234,
+													gui_HalfHeight + 337,
+													texSize,
+													texSize
 												);
 			} else if (HD == false && settings_steer_size == 1) {
 				texSize = 174;
-				gui_HalfWidth = (int)-texSize/2;
-				gui_HalfHeight = (int)-texSize/2;
-				guiTexture.pixelInset = new Rect(	(int)(gui_HalfWidth + 130),
-													(int)(gui_HalfHeight + 220),
-													(int)texSize,
-													(int)texSize
+				gui_HalfWidth = -texSize/2;
+				gui_HalfHeight = -texSize/2;
+				guiTexture.pixelInset = new Rect(	gui_HalfWidth + 130,
+													gui_HalfHeight + 220,
+													texSize,
+													texSize
 												);
 			} else {
 				texSize = 128;
-				gui_HalfWidth = (int)-texSize/2;
-				gui_HalfHeight = (int)-texSize/2;
-				guiTexture.pixelInset = new Rect(	(int)(gui_HalfWidth + 120),
-													(int)(gui_HalfHeight + 165),
-													(int)texSize,
-													(int)texSize
+				gui_HalfWidth = -texSize/2;
+				gui_HalfHeight = -texSize/2;
+				guiTexture.pixelInset = new Rect(	gui_HalfWidth + 120,
+													gui_HalfHeight + 165,
+													texSize,
+													texSize
 												);
 			}
 		}

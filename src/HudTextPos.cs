@@ -41,18 +41,18 @@ public class HudTextPos : MonoBehaviour {
 				if(this.HDFont != null){
 					guiText.font = this.HDFont;
 				}
-				guiText.pixelOffset = new Vector2((int)position.hdMode.width, (int)(screenHeight-position.hdMode.heigth));
+				guiText.pixelOffset = new Vector2(position.hdMode.width, screenHeight-position.hdMode.heigth);
 			} else {
-				guiText.pixelOffset = new Vector2((int)position.basicMode.width, (int)(screenHeight-position.basicMode.heigth));
+				guiText.pixelOffset = new Vector2(position.basicMode.width, screenHeight-position.basicMode.heigth);
 			}
 		} else if(calcPosFrom == CalcPosFrom.TopCenter){
 			if(HD){
 				if(this.HDFont != null){
 					guiText.font = this.HDFont;
 				}
-				guiText.pixelOffset = new Vector2(screenMidW+position.hdMode.width, (int)(screenHeight-position.hdMode.heigth));
+				guiText.pixelOffset = new Vector2(screenMidW+position.hdMode.width, screenHeight-position.hdMode.heigth);
 			} else {
-				guiText.pixelOffset = new Vector2(screenMidW+position.basicMode.width, (int)(screenHeight-position.basicMode.heigth));
+				guiText.pixelOffset = new Vector2(screenMidW+position.basicMode.width, screenHeight-position.basicMode.heigth);
 			}
 		} else if(calcPosFrom == CalcPosFrom.Center){
 			if(HD){

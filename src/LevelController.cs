@@ -783,7 +783,6 @@ public class LevelController : MonoBehaviour
 	{
 		//Calculate grade
 		successTime = Time.time - timeActivated - StartDelay;
-		float overrunTotal = (float)(OverrunTotal);
 		
 		if(StartAsInversemode == false)
 		{
@@ -813,7 +812,7 @@ public class LevelController : MonoBehaviour
 				gradeValue = 3;
 				Debug.Log("Grade: Gold");
 			}
-			else if(successTime <= timeSilver && ConesHitted <= (conesSilver) && Overrun >= Mathf.CeilToInt(overrunTotal / 2))
+			else if(successTime <= timeSilver && ConesHitted <= (conesSilver) && Overrun >= Mathf.CeilToInt(OverrunTotal / 2f))
 			{
 				gradeValue = 2;
 				Debug.Log("Grade: Silver");

@@ -203,7 +203,7 @@ public class SelectMenuController : MonoBehaviour {
 					PlayerPrefs.SetInt("StartAsInversemode", 0);
 					if (!PlayerPrefs.HasKey("FirstStartBasic")) {
 						PlayerPrefs.SetInt("FirstStartState", 1);
-						PlayerPrefs.SetInt("ContinueLoadingID", (int) LevelProps.Stats[activeLevel].TrackIdNum);
+						PlayerPrefs.SetInt("ContinueLoadingID", LevelProps.Stats[activeLevel].TrackIdNum);
 						PlayerPrefs.SetInt("FirstStartBasic", 1);
 						if (loadHD)	// load HD
 							Loading(true, "FirstStartHelp_HD");
@@ -224,7 +224,7 @@ public class SelectMenuController : MonoBehaviour {
 					PlayerPrefs.SetInt("StartAsInversemode", 0);
 					if (!PlayerPrefs.HasKey("FirstStartJunk")) {
 						PlayerPrefs.SetInt("FirstStartState", 2);
-						PlayerPrefs.SetInt("ContinueLoadingID", (int) LevelProps.Stats[activeLevel].TrackIdNum);
+						PlayerPrefs.SetInt("ContinueLoadingID", LevelProps.Stats[activeLevel].TrackIdNum);
 						PlayerPrefs.SetInt("FirstStartJunk", 0);
 						if (loadHD)	// load HD
 							Loading(true, "FirstStartHelp_HD");
@@ -245,7 +245,7 @@ public class SelectMenuController : MonoBehaviour {
 					PlayerPrefs.SetInt("StartAsInversemode", 1);
 					if (!PlayerPrefs.HasKey("FirstStartInverse")) {
 						PlayerPrefs.SetInt("FirstStartState", 3);
-						PlayerPrefs.SetInt("ContinueLoadingID", (int) LevelProps.Stats[activeLevel].TrackIdNum);
+						PlayerPrefs.SetInt("ContinueLoadingID", LevelProps.Stats[activeLevel].TrackIdNum);
 						PlayerPrefs.SetInt("FirstStartInverse", 0);
 						if (loadHD)	// load HD
 							Loading(true, "FirstStartHelp_HD");
