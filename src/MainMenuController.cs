@@ -36,16 +36,16 @@ public class MainMenuController : MonoBehaviour
         public GUIText tip;
     }
 
-    public MainMenuController.BaseButton            QuitButton;
-    public MainMenuController.BaseButton            StartButton;
-    public MainMenuController.BaseButton            OptionsButton;
-    public MainMenuController.BaseButton            HelpButton;
-    public MainMenuController.BaseButton            CreditsButton;
-    public MainMenuController.BaseButton            CreditsDialog;
-    public MainMenuController.BaseButton            CreditsDialogQuit;
-    public MainMenuController.BaseButton            DonationButton;
-    public MainMenuController.Options               OptionsDialog;
-    public MainMenuController.Loader                loader;
+    public BaseButton                   QuitButton;
+    public BaseButton                   StartButton;
+    public BaseButton                   OptionsButton;
+    public BaseButton                   HelpButton;
+    public BaseButton                   CreditsButton;
+    public BaseButton                   CreditsDialog;
+    public BaseButton                   CreditsDialogQuit;
+    public BaseButton                   DonationButton;
+    public Options                      OptionsDialog;
+    public Loader                       loader;
 
     private int                         soundFxState;
     private int                         soundMusicTrackState;
@@ -213,10 +213,10 @@ public class MainMenuController : MonoBehaviour
         }
     }
 
-    // Toggle the int value and write VALUE if the key
+    // Toggle the int value and write it under the key
     private void Toggle(ref int keyValue, string keyString)
     {
-        keyValue = keyValue == 1 ? (keyValue = 0) : (keyValue = 1);
+        keyValue = keyValue == 1 ? 0 : 1;
         PlayerPrefs.SetInt(keyString, keyValue);
     }
 

@@ -340,7 +340,7 @@ public class SelectMenuController : MonoBehaviour {
 		}
 
 		propertyOut.OutDifficulty.text = LevelProps.Stats[activeLevel].difficulty.ToString();
-		if ((int) LevelProps.Stats[activeLevel].difficulty == 0) { // unknown
+		if (LevelProps.Stats[activeLevel].difficulty == LevelInfo.Difficulty.Undemanding) {	// undemanding
 			propertyOut.OutDifficulty.material.color = new Color(0.5f, 0.5f, 0.5f, 1);
 		}
 		if (LevelProps.Stats[activeLevel].difficulty == LevelInfo.Difficulty.Easy) {	// easy
